@@ -2,11 +2,25 @@ using System.Windows;
 using System.Windows.Controls;
 using TeamPlayer4.Helpers;
 using TeamPlayer4.Interfaces;
-using XmlConfigurationProvider.TeamPlayerLib.Config;
-using XmlConfigurationProvider.TeamPlayerLib.SimpleInjector;
 
 namespace TeamPlayer4.View
 {
+    /// <summary>
+    /// Serial key entry and the licence state of a LicenseViewModel.
+    /// </summary>
+    public partial class LicenseWindow : Window
+    {
+        public LicenseWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void Close_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+    }
+
     /// <summary>
     /// Outcome of validating the licence input. None is 0, the default value for the enum.
     /// </summary>

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Diagnostics;
 using System.Reflection;
 
+using TeamPlayer4.Controller;
 using TeamPlayer4.Interfaces;
 using TeamPlayer4.Data;
 using TeamPlayer4.Helpers;
@@ -110,7 +111,7 @@ namespace TeamPlayer4.ViewModel
                 System.Drawing.Rectangle _r;
                 // A maximized window reports its bounds separately, so the rectangle is chosen by
                 // window state.
-                if(ShareAreaViewModel.WindowState == WindowState.Normal)
+                if(ShareAreaViewModel.WindowState == ShareAreaWindowState.Normal)
                     _r = ShareAreaViewModel.ActualRectangle;                
                 else
                     _r = ShareAreaViewModel.MaximizedRectangle;

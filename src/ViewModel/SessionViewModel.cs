@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Input;
 
+using TeamPlayer4.Controller;
 using TeamPlayer4.Interfaces;
 using TeamPlayer4.Data;
 

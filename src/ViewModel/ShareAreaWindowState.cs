@@ -1,30 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using TeamPlayer4.Commands;
-using TeamPlayer4.Connecting;
 using TeamPlayer4.Data;
-using TeamPlayer4.Fileversenden;
 using TeamPlayer4.Helpers;
-using TeamPlayer4.Interaction;
 using TeamPlayer4.Interfaces;
-using TeamPlayer4.Properties;
 using TeamPlayer4.View;
-using TeamPlayerLib.Communication;
-using TeamPlayerLib.Communication.Interfaces;
-using TeamPlayerLib.Communication.Tcp;
-using TeamPlayerLib.CommunicationMessages;
-using TeamPlayerLib.ComponentEvents;
-using TeamPlayerLib.Data;
-using TeamPlayerLib.Dependencies;
-using TeamPlayerLib.Environment;
-using TeamPlayerLib.Files;
-using TeamPlayerLib.Files.Interfaces;
-using TeamPlayerLib.Logging;
-using TeamPlayerLib.Security;
-using TeamPlayerLib.Security.Interfaces;
-using TeamPlayerLib.Session;
-using XmlConfigurationProvider.TeamPlayerLib.Config;
-using XmlConfigurationProvider.TeamPlayerLib.SimpleInjector;
 
 namespace TeamPlayer4.ViewModel
 {
