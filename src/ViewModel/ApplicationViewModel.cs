@@ -55,13 +55,16 @@ namespace TeamPlayer4.ViewModel
             // The clip rectangle must be sent before ClipAllUsers, or users would be clipped to a
             // stale or empty area.
             setClipArea();
-            if (_settings.ClippingEnabled)
+            if (!InDesignMode())
             {
-                _teamshare.ClipAllUsers();
-            }
-            else
-            {
-               _teamshare.UnClipAllUsers();
+                if (_settings.ClippingEnabled)
+                {
+                    _teamshare.ClipAllUsers();
+                }
+                else
+                {
+                   _teamshare.UnClipAllUsers();
+                }
             }
 
             // Leaving configuration mode depends on this handler, so it must stay attached for the

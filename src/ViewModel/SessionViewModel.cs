@@ -22,6 +22,9 @@ namespace TeamPlayer4.ViewModel
         TeamShareWrapper _teamsharewrapper = null;
         TeamPlayerSettings _settings = null;
 
+        // Whether the running session was started as a server, so the stop call matches it.
+        private bool _startedremote = false;
+
         #region Properties
 
         private bool _isstarted = false;
@@ -69,11 +72,12 @@ namespace TeamPlayer4.ViewModel
             {
                 if (_dpifactor < 0)
                 {
-                    System.Drawing.Graphics _g = System.Drawing.Graphics.FromHwnd(IntPtr.Zero);
-
-                    // Scale relative to 96 DPI. For example, 144 DPI gives 1.5 and 96 DPI gives
-                    // 1.0.
-                    _dpifactor = (float)(_g.DpiX / 96);
+                    using (System.Drawing.Graphics _g = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+                    {
+                        // Scale relative to 96 DPI. For example, 144 DPI gives 1.5 and 96 DPI gives
+                        // 1.0.
+                        _dpifactor = (float)(_g.DpiX / 96);
+                    }
                 }
 
                 return _dpifactor;
@@ -94,7 +98,8 @@ namespace TeamPlayer4.ViewModel
             height = (int)((float)height * DpiFactor);
 
             ClippingArea = new Rectangle(x, y, width, height);
-            _teamsharewrapper.SetShareAreaForAllUsers(ClippingArea.Left, ClippingArea.Top, ClippingArea.Width, ClippingArea.Height);
+            if (_teamsharewrapper != null)
+                _teamsharewrapper.SetShareAreaForAllUsers(ClippingArea.Left, ClippingArea.Top, ClippingArea.Width, ClippingArea.Height);
         }
 
         private WindowState _windowstate = WindowState.Normal;
@@ -150,7 +155,8 @@ namespace TeamPlayer4.ViewModel
                                         }
 
 
-                                        if (_settings.AllowRemote)
+                                        _startedremote = _settings.AllowRemote;
+                                        if (_startedremote)
                                         {
                                             // Connections serves as the client cap and was set
                                             // from the licence limit at startup.
@@ -181,10 +187,9 @@ namespace TeamPlayer4.ViewModel
 
                                     if ((_teamsharewrapper != null) )
                                     {
-                                        // The stop call is chosen by the current AllowRemote
-                                        // value, so it matches the start call only if the setting
-                                        // was unchanged during the session.
-                                        if (_settings.AllowRemote)
+                                        // The stop call matches the start call, even if
+                                        // AllowRemote changed during the session.
+                                        if (_startedremote)
                                         {
 										  _teamsharewrapper.StopServer();
                                         }
