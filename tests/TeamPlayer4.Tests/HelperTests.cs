@@ -79,10 +79,10 @@ namespace TeamPlayer4.Tests
         }
 
         [Fact]
-        public void XanaduReversesAndShiftsCapitalsAndUndoesItself()
+        public void ReverseRot13ReversesAndShiftsCapitalsAndUndoesItself()
         {
-            Assert.Equal("ON", "AB".Xanadu());
-            Assert.Equal("Hello, World 42", "Hello, World 42".Xanadu().Xanadu());
+            Assert.Equal("ON", "AB".ReverseRot13());
+            Assert.Equal("Hello, World 42", "Hello, World 42".ReverseRot13().ReverseRot13());
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace TeamPlayer4.View
 {
-    public static class Huzzel
+    public static class StringExtensions
     {
 
     /// <summary>
@@ -12,7 +12,7 @@ namespace TeamPlayer4.View
     /// decodes. For example, "AB" is reversed to "BA" and becomes "ON". A null string throws on
     /// ToCharArray, and an empty string comes back empty.
     /// </summary>
-    public static string Xanadu(this string str)
+    public static string ReverseRot13(this string str)
         {
             char[] array = str.ToCharArray();
             Array.Reverse(array);
