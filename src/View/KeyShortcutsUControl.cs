@@ -177,58 +177,57 @@ namespace TeamPlayer4.View
 
             string keyString = "";
 
-            if (keyValue == 13)
+            if (keyValue == (int)Keys.Enter)
             {
                 keyString = "Enter";
             }
-            else if (keyValue == 32)
+            else if (keyValue == (int)Keys.Space)
             {
                 keyString = "Space";
             }
-            else if (keyValue == 27)
+            else if (keyValue == (int)Keys.Escape)
             {
                 keyString = "Escape";
             }
-            else if (keyValue == 36)
+            else if (keyValue == (int)Keys.Home)
             {
                 keyString = "Home";
             }
-            else if (keyValue == 33)
+            else if (keyValue == (int)Keys.PageUp)
             {
                 keyString = "PageUp";
             }
-            else if (keyValue == 34)
+            else if (keyValue == (int)Keys.PageDown)
             {
                 keyString = "PageDown";
             }
-            else if (keyValue == 35)
+            else if (keyValue == (int)Keys.End)
             {
                 keyString = "End";
             }
-            else if (keyValue == 45)
+            else if (keyValue == (int)Keys.Insert)
             {
                 keyString = "Insert";
             }
-            else if (keyValue == 46)
+            else if (keyValue == (int)Keys.Delete)
             {
                 keyString = "Delete";
             }
-            else if (keyValue == 8)
+            else if (keyValue == (int)Keys.Back)
             {
                 keyString = "BackSpace";
             }
-            else if (keyValue == 44)
+            else if (keyValue == (int)Keys.PrintScreen)
             {
                 keyString = "PrtScreen";
             }
-            else if (keyValue == 19)
+            else if (keyValue == (int)Keys.Pause)
             {
                 keyString = "Pause";
             }
             else
             {
-                keyString = "";
-                keyString = keyString + GetAsciiCharacter(keyValue, 0);
+                keyString = GetAsciiCharacter(keyValue, 0).ToString();
             }
 
             // Prefix order is always Alt, Control, Shift regardless of press order, e.g.
