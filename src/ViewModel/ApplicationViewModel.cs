@@ -89,8 +89,7 @@ namespace TeamPlayer4.ViewModel
             // point.
             if (_settings.AutoSession)
             {
-                Object o = null;
-                SessionViewModel.StartSessionCommand.Execute(o);
+                SessionViewModel.StartSessionCommand.Execute(null);
             }
 
             // Runs last and asynchronously, so a slow version server never delays construction.

@@ -76,7 +76,7 @@ namespace TeamPlayer4.ViewModel
                     {
                         // Scale relative to 96 DPI. For example, 144 DPI gives 1.5 and 96 DPI gives
                         // 1.0.
-                        _dpifactor = (float)(_g.DpiX / 96);
+                        _dpifactor = _g.DpiX / 96;
                     }
                 }
 
@@ -92,10 +92,10 @@ namespace TeamPlayer4.ViewModel
         /// </summary>
         public void SetClippingArea(int x, int y, int width, int height)
         {
-            x = (int)((float)x * DpiFactor);
-            y = (int)((float)y * DpiFactor);
-            width = (int)((float)width * DpiFactor);
-            height = (int)((float)height * DpiFactor);
+            x = (int)(x * DpiFactor);
+            y = (int)(y * DpiFactor);
+            width = (int)(width * DpiFactor);
+            height = (int)(height * DpiFactor);
 
             ClippingArea = new Rectangle(x, y, width, height);
             if (_teamsharewrapper != null)
@@ -137,7 +137,7 @@ namespace TeamPlayer4.ViewModel
                                     {
                                         // Settings store pointer size as 5–30, so dividing by 10
                                         // gives a scale of 0.5–3.0.
-                                        _teamsharewrapper.SetCursorSize(_settings.PointerSize / (double)10 );
+                                        _teamsharewrapper.SetCursorSize(_settings.PointerSize / 10.0);
                                         _teamsharewrapper.SetMouseSpeed(_settings.MouseSpeed);
 
                                         _teamsharewrapper.InitLabels(_settings.LabelList);
@@ -211,9 +211,7 @@ namespace TeamPlayer4.ViewModel
         {
             get
             {
-                ICommand _r = new RelayCommand(DoStartSession, CanExecuteStartSession);
-     
-                return _r;
+                return new RelayCommand(DoStartSession, CanExecuteStartSession);
             }
 
         }
