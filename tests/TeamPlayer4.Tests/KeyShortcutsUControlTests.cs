@@ -66,7 +66,7 @@ namespace TeamPlayer4.Tests
         [Fact]
         public void SetShortcutShowsANamedKey()
         {
-            _control.SetShortcut(new KeyShortcut { Modifiers = (int)Keys.Shift, Key = 46 });
+            _control.SetShortcut(new KeyShortcut { Modifiers = (int)Keys.Shift, Key = (int)Keys.Delete });
 
             Assert.Equal("Shift + Delete", field<TextBox>("textBoxShortcut").Text);
             Assert.Equal(ValidationErrors.None, _control.CheckValid());
